@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ChapterIndex : MonoBehaviour {
+	public int Chapter_Index;
+}

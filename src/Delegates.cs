@@ -1,0 +1,4 @@
+/// <summary>
+/// NGUI callback that receives a single string.
+/// </summary>
+public delegate void StringCallback (string s);
