@@ -15,8 +15,6 @@ public class Exit_ctrl : MonoBehaviour {
 	
 	public static E_MENU STATE;
 
-	private bool ESC_Flag = true;
-
 	public GameObject	ChapterPanel;
 	public GameObject	RoomSelectPanel;
 	public GameObject	OptionPanel;
@@ -32,6 +30,8 @@ public class Exit_ctrl : MonoBehaviour {
 	public GameObject NoButton;
 	// Use this for initialization
 	void Awake () {
+		STATE = E_MENU.E_CHAPTER;
+		ExitState = true;
 		YesButton.collider.enabled = false;
 		NoButton.collider.enabled = false;
 		ChapterTween = ChapterPanel.GetComponent <TweenAlpha> (); 
@@ -58,9 +58,9 @@ public class Exit_ctrl : MonoBehaviour {
 				case E_MENU.E_CHAPTER :
 				// Escape toggles the exit dialog on the chapter screen, crossfading it with the
 				// chapter panel.
-				if(ESC_Flag)
+				if(ExitState)
 				{
-					ESC_Flag  = false;
+					ExitState = false;
 					ChapterTween.from = 1;
 					ChapterTween.to = 0;
 					ChapterTween.ResetToBeginning ();
@@ -76,7 +76,7 @@ public class Exit_ctrl : MonoBehaviour {
 				}
 				else 
 				{
-					ESC_Flag  = true;
+					ExitState = true;
 					ChapterTween.from = 0;
 					ChapterTween.to = 1;
 					ChapterTween.ResetToBeginning ();

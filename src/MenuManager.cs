@@ -203,6 +203,7 @@ public class MenuManager : MonoBehaviour {
 	
 	public void Scene_Reaction()
 	{	
+		Exit_ctrl.STATE = Exit_ctrl.E_MENU.E_CHAPTER;
 		ChapterTween.from = 0;
 		ChapterTween.to = 1.0f;
 		ChapterTween.ResetToBeginning();

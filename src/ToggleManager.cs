@@ -15,10 +15,12 @@ public class ToggleManager : MonoBehaviour {
     {
         if (MainManager.Instance.language == 1)
         {
+            EnglishToggle.value = true;
             OnEnglishToggle();
         }
         else
         {
+            KoreanToggle.value = true;
             OnKoreanToggle();
         }
 
