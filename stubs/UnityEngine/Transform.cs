@@ -60,7 +60,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentTransform == null ? rotationLocal : parentTransform.rotation * rotationLocal; }
-			set { rotationLocal = parentTransform == null ? value.Normalized() : Quaternion.Inverse(parentTransform.rotation) * value; }
+			set { rotationLocal = parentTransform == null ? value.Normalized() : (Quaternion.Inverse(parentTransform.rotation) * value.Normalized()).Normalized(); }
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }

@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// One game from a fresh save folder: the start's scenes, its frame loop and its commands, with what the game prints kept.
+public class Game : IDisposable
+{
+	public readonly string Save = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	readonly TextWriter console = Console.Out;
+	readonly StringWriter output = new StringWriter();
+
+	public Game(bool boot = true)
+	{
+		Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Save);
+		Forget();
+		Console.SetOut(output);
+		if (!boot) return;
+		Engine.Reset();
+		Scenes.Register();
+		Engine.LoadLevel(0);
+		Engine.Frame();
+	}
+
+	// The game's own singletons live as long as the process, as they would on a phone between launches.
+	public static void Forget()
+	{
+		typeof(MainManager).GetField("mThis", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Exit_ctrl_ingame.ExitState = false;
+	}
+
+	// Runs the commands as a player types them and returns what the game printed meanwhile.
+	public string Do(params string[] lines)
+	{
+		output.GetStringBuilder().Clear();
+		foreach (string line in lines) Program.Run(line);
+		return output.ToString();
+	}
+
+	public static MainManager Main { get { return MainManager.Instance; } }
+	public static GameManager Manager { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
+	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	// Writes a stage of the save folder and plays it from its start, as the menu's stage button does.
+	public void Stage(int chapter, int stage, string map = null)
+	{
+		if (map != null)
+		{
+			Directory.CreateDirectory(Path.Combine(Save, "Map"));
+			File.WriteAllText(Path.Combine(Save, "Map", "C" + chapter + "S" + stage + ".xml"), map);
+		}
+		else Do("wait 1");
+		Main.setChapter(chapter);
+		Main.setStage(stage);
+		Application.LoadLevel("2_GameScene");
+		Do("wait 0.2");
+	}
+
+	// Leaves the story and the tutorial and waits until the player stands ready.
+	public void Ready()
+	{
+		if (GameObject.Find("SubtitleSkip") != null) Do("tap SubtitleSkip");
+		Do("wait 0.5", "tap 0 0", "wait 3");
+	}
+
+	public static Vector3 Cell(int index) { return Manager.boxes[index].transform.position; }
+
+	public string Drag(int cell, string direction)
+	{
+		Vector3 p = Cell(cell);
+		string d = direction == "up" ? "0 200" : direction == "down" ? "0 -200" : direction == "left" ? "-200 0" : "200 0";
+		return Do("drag " + p.x + " " + p.y + " " + d, "wait 2.5");
+	}
+
+	public string Tap(int cell)
+	{
+		Vector3 p = Cell(cell);
+		return Do("tap " + p.x + " " + p.y, "wait 2.5");
+	}
+
+	public static string Character(int cell)
+	{
+		CharacterObject c = Manager.boxes[cell].character;
+		return c == null ? null : c.GetType().Name;
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		Engine.Reset();
+		try { Directory.Delete(Save, true); } catch (IOException) { }
+	}
+}
