@@ -45,14 +45,27 @@ public class Game : IDisposable
 	public static GameManager Manager { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
-	// Writes a stage of the save folder and plays it from its start, as the menu's stage button does.
+	public static string Map(int rows, int columns, params string[] rooms)
+	{
+		return "<Game row=\"" + rows + "\" column=\"" + columns + "\">" + string.Concat(rooms) + "<star>1</star></Game>";
+	}
+
+	// A room: its directions, then what it holds, e.g. Room(0, "<character>1</character>", 3).
+	public static string Room(int index, string holds, params int[] directions)
+	{
+		return "<Map index=\"" + index + "\">" + string.Concat(directions.Select(d => "<direction>" + d + "</direction>")) + holds + "</Map>";
+	}
+
+	public void Write(string folder, int chapter, int stage, string xml)
+	{
+		Directory.CreateDirectory(Path.Combine(Save, folder));
+		File.WriteAllText(Path.Combine(Save, folder, "C" + chapter + "S" + stage + ".xml"), xml);
+	}
+
+	// Plays a stage of the save folder from its start, as the menu's stage button does; a map given is written there first.
 	public void Stage(int chapter, int stage, string map = null)
 	{
-		if (map != null)
-		{
-			Directory.CreateDirectory(Path.Combine(Save, "Map"));
-			File.WriteAllText(Path.Combine(Save, "Map", "C" + chapter + "S" + stage + ".xml"), map);
-		}
+		if (map != null) Write("Map", chapter, stage, map);
 		else Do("wait 1");
 		Main.setChapter(chapter);
 		Main.setStage(stage);
@@ -64,7 +77,7 @@ public class Game : IDisposable
 	public void Ready()
 	{
 		if (GameObject.Find("SubtitleSkip") != null) Do("tap SubtitleSkip");
-		Do("wait 0.5", "tap 0 0", "wait 3");
+		Do("wait 0.5", "tap -620 -340", "wait 3");
 	}
 
 	public static Vector3 Cell(int index) { return Manager.boxes[index].transform.position; }
