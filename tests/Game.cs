@@ -13,6 +13,7 @@ public class Game : IDisposable
 	public readonly string Save = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	readonly TextWriter console = Console.Out;
 	readonly StringWriter output = new StringWriter();
+	int seen;
 
 	public Game(bool boot = true)
 	{
@@ -33,12 +34,13 @@ public class Game : IDisposable
 		Exit_ctrl_ingame.ExitState = false;
 	}
 
-	// Runs the commands as a player types them and returns what the game printed meanwhile.
+	// Runs the commands as a player types them and returns what the game printed since the last time.
 	public string Do(params string[] lines)
 	{
-		output.GetStringBuilder().Clear();
 		foreach (string line in lines) Program.Run(line);
-		return output.ToString();
+		string printed = output.ToString().Substring(seen);
+		seen += printed.Length;
+		return printed;
 	}
 
 	public static MainManager Main { get { return MainManager.Instance; } }
@@ -63,14 +65,14 @@ public class Game : IDisposable
 	}
 
 	// Plays a stage of the save folder from its start, as the menu's stage button does; a map given is written there first.
-	public void Stage(int chapter, int stage, string map = null)
+	public string Stage(int chapter, int stage, string map = null)
 	{
 		if (map != null) Write("Map", chapter, stage, map);
 		else Do("wait 1");
 		Main.setChapter(chapter);
 		Main.setStage(stage);
 		Application.LoadLevel("2_GameScene");
-		Do("wait 0.2");
+		return Do("wait 0.2");
 	}
 
 	// Leaves the story and the tutorial and waits until the player stands ready.
