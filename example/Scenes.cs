@@ -58,7 +58,7 @@ public static class Scenes
 		scroll.AddComponent<SpringPanel>();
 		scroll.AddComponent<UIScrollViewStartPosition>();
 		for (int c = 1; c <= 6; c++)
-			Btn("Chapter" + c, scroll.transform, "chapter" + c, 889 * c, 0, 400, 300).gameObject.AddComponent<Chapter>().Index = c;
+			Btn("Chapter" + c, scroll.transform, "chapter" + c, 889 * c, 0, 400, 260).gameObject.AddComponent<Chapter>().Index = c;
 		UIButton optionButton = Btn("OptionButton", chapters.transform, "option", 560, 300, 120, 80, menu, "Option");
 		Btn("PrologueButton", chapters.transform, "prologue", -540, 300, 160, 80, menu, "startPrologue");
 		Btn("MasterKeyButton", chapters.transform, "masterkey", -540, -300, 160, 80, masterKey, "OnClickMasterKey");
