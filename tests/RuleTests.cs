@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -258,6 +259,54 @@ public class FileTests
 				new BinaryFormatter().Serialize(file, new List<int> { 1 });
 			SerializationException refused = Assert.Throws<SerializationException>(() => MainManager.Instance);
 			Assert.Contains("Unexpected type in save file", refused.Message);
+		}
+	}
+}
+
+public class StageDataTests
+{
+	[Fact]
+	public void EveryStageOfTheListBuildsItsBoardWithoutAnError()
+	{
+		using (Game g = new Game())
+		{
+			g.Do("wait 1");
+			string[] stages = Directory.GetFiles(Path.Combine(g.Save, "Map")).Select(Path.GetFileNameWithoutExtension).ToArray();
+			Assert.Equal(54, stages.Length);
+			foreach (string name in stages)
+			{
+				string[] cs = name.Substring(1).Split('S');
+				string shown = g.Stage(int.Parse(cs[0]), int.Parse(cs[1]), File.ReadAllText(Path.Combine(g.Save, "Map", name + ".xml"))) + g.Do("tap SubtitleSkip", "wait 1");
+				// Tutorial.Start starts the game before the player has started: that one is the game's own, on every stage.
+				Assert.Empty(Regex.Split(shown, "(?m)^(?=System\\.)").Where(b => b.StartsWith("System.") && !b.Contains("at Tutorial.Start()")));
+				Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<BoxScript>());
+				Assert.Single(UnityEngine.Object.FindObjectsOfType<PlayerObject>());
+			}
+		}
+	}
+}
+
+public class NewKindStageTests
+{
+	// The stages that bring in a new kind, cleared by a player's moves (each followed by a 3 s wait).
+	[Theory]
+	[InlineData(1, 3, "two-way room and its door", "tap 252 -126|tap 252 -126|tap 252 -126|drag 252 -126 -200 0|tap 0 -126")]
+	[InlineData(2, 1, "key and locked exit", "drag 252 126 -200 0|drag 0 126 0 -200")]
+	[InlineData(2, 3, "monster", "drag -168 0 134 0|drag -168 168 0 -134")]
+	[InlineData(3, 1, "sticked and cloud", "tap 0 168|tap 0 168|tap 0 168|tap 0 168|tap 0 168|drag 168 -168 -134 0|drag 0 -168 0 134")]
+	[InlineData(4, 1, "one-way both ways", "drag 0 0 -134 0|drag 0 168 0 -134|drag -168 -168 134 0")]
+	[InlineData(4, 2, "linked pair", "drag -112 112 179 0|drag -336 112 179 0")]
+	[InlineData(5, 1, "blue monster and fire ogre", "drag -112 -112 179 0|tap 112 -112|drag 112 -112 -179 0|tap -112 -112|drag 112 112 0 -179")]
+	[InlineData(5, 2, "key fox", "drag -336 -112 179 0|drag -112 -112 179 0|drag 112 -112 -179 0|drag 336 -112 -179 0")]
+	[InlineData(6, 1, "portal pair", "drag -168 168 134 0|drag -168 -168 134 0")]
+	public void AStageWithANewKindCanBeCleared(int chapter, int stage, string kind, string moves)
+	{
+		using (Game g = new Game())
+		{
+			g.Stage(chapter, stage);
+			g.Do(GameObject.Find("SubtitleSkip") != null ? "tap SubtitleSkip" : "tap 0 340", "wait 4");
+			string played = string.Concat(moves.Split('|').Select(move => g.Do(move, "wait 3"))) + g.Do("wait 6");
+			Assert.True(played.Contains("stage Clear"), kind);
 		}
 	}
 }
