@@ -178,14 +178,12 @@ namespace UnityEngine
 					foreach (GameObject g in Hierarchy(c)) yield return g;
 		}
 
+		// A component class by its name, as AddComponent(string) finds it among the game's scripts.
 		internal static Type FindType(string name)
 		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetTypes().FirstOrDefault(x => x.Name == name && typeof(Component).IsAssignableFrom(x));
-				if (t != null) return t;
-			}
-			throw new ArgumentException("No component class named " + name);
+			Type t = typeof(Engine).Assembly.GetTypes().FirstOrDefault(x => x.Name == name && typeof(Component).IsAssignableFrom(x));
+			if (t == null) throw new ArgumentException("No component class named " + name);
+			return t;
 		}
 
 		// Instantiate: a deep copy whose components get their serialised fields copied, references into the copied tree pointed at the copy.
