@@ -56,7 +56,6 @@ public static class UICamera
 				if (rect != null && rect.finalAlpha <= 0f) continue;
 				w = box.size.x;
 				h = box.size.y;
-				c = new Vector3(c.x + box.center.x * s.x, c.y + box.center.y * s.y, c.z);
 			}
 			if (System.MathF.Abs(uiPos.x - c.x) * 2f > System.MathF.Abs(w * s.x)) continue;
 			if (System.MathF.Abs(uiPos.y - c.y) * 2f > System.MathF.Abs(h * s.y)) continue;

@@ -51,7 +51,6 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size;
-		public Vector3 center;
 	}
 
 	public class TextMesh : Component

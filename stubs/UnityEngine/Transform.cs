@@ -37,8 +37,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 
 		public Transform Find(string path)
 		{
@@ -89,7 +87,7 @@ namespace UnityEngine
 			return new Vector3(localScale.x == 0 ? 0 : v.x / localScale.x, localScale.y == 0 ? 0 : v.y / localScale.y, localScale.z == 0 ? 0 : v.z / localScale.z);
 		}
 
-		public void Rotate(Vector3 eulers) { localRotation = rotationLocal * Quaternion.Euler(eulers); }
+		public void Rotate(Vector3 eulers) { localRotation = rotationLocal * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
 }
