@@ -47,6 +47,17 @@ public class Game : IDisposable
 	public static GameManager Manager { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
+	public const string Player = "<character>1</character>", Goal = "<goal/>";
+
+	// A game on a board of the save folder (chapter 3, stage 5: no story, no tutorial), its player standing ready.
+	public static Game Board(int rows, int columns, params string[] rooms)
+	{
+		Game g = new Game();
+		g.Stage(3, 5, Map(rows, columns, rooms));
+		g.Ready();
+		return g;
+	}
+
 	public static string Map(int rows, int columns, params string[] rooms)
 	{
 		return "<Game row=\"" + rows + "\" column=\"" + columns + "\">" + string.Concat(rooms) + "<star>1</star></Game>";

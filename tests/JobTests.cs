@@ -212,19 +212,17 @@ public class JobTests
 // The jobs played on a stage of the board.
 public class StageJobTests
 {
-	const string Player = "<character>1</character>", Goal = "<goal/>";
+	const string Player = Game.Player, Goal = Game.Goal;
 
 	[Fact]
 	public void TheMapBecomesRoomsMarkersCharactersDoorsAndTheChaptersBackground()
 	{
-		using (Game g = new Game())
-		{
-			g.Stage(3, 5, Game.Map(3, 4,
+		using (Game g = Game.Board(3, 4,
 				Game.Room(0, Player, 3), Game.Room(1, "", 2, 3), Game.Room(2, "<sticked/>", 2), Game.Room(3, Goal, 2),
 				Game.Room(4, "<cloud/>"), Game.Room(5, "<oneway>1</oneway>", 1), Game.Room(6, "<character>3</character>", 4),
 				Game.Room(8, "<linked>9</linked>", 3), Game.Room(9, "<linked>8</linked>", 2),
-				Game.Room(10, "<portal/>", 1), Game.Room(11, "<portal/><character>2</character>", 1)));
-			g.Ready();
+				Game.Room(10, "<portal/>", 1), Game.Room(11, "<portal/><character>2</character>", 1)))
+		{
 			GameManager gm = Game.Manager;
 			Assert.Equal("c3", gm.background.GetComponent<UISprite>().spriteName);
 			Assert.Equal(10, Object.FindObjectsOfType<BoxScript>().Length);
@@ -296,10 +294,8 @@ public class StageJobTests
 	[Fact]
 	public void ATappedRoomTurnsWithItsDoorAndTheCharacterStepsIn()
 	{
-		using (Game g = new Game())
+		using (Game g = Game.Board(1, 3, Game.Room(0, Player, 3), Game.Room(1, "", 1, 2), Game.Room(2, Goal, 4)))
 		{
-			g.Stage(3, 5, Game.Map(1, 3, Game.Room(0, Player, 3), Game.Room(1, "", 1, 2), Game.Room(2, Goal, 4)));
-			g.Ready();
 			BoxObjectCover room = Game.Manager.boxes[1];
 			float door = room.GetComponentInChildren<Door>().transform.eulerAngles.z;
 			g.Tap(1); g.Tap(1);
@@ -315,10 +311,8 @@ public class StageJobTests
 	[Fact]
 	public void ADraggedRoomSlidesIntoAnEmptyCellAndIsCounted()
 	{
-		using (Game g = new Game())
+		using (Game g = Game.Board(2, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "", 1), Game.Room(5, "", 1)))
 		{
-			g.Stage(3, 5, Game.Map(2, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "", 1), Game.Room(5, "", 1)));
-			g.Ready();
 			g.Drag(5, "left");
 			Assert.NotNull(Game.Manager.boxes[5].room);
 			g.Drag(4, "up");
@@ -331,10 +325,8 @@ public class StageJobTests
 	[Fact]
 	public void AKeyOpensTheExitsDoor()
 	{
-		using (Game g = new Game())
+		using (Game g = Game.Board(2, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "<character>3</character>", 2)))
 		{
-			g.Stage(3, 5, Game.Map(2, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "<character>3</character>", 2)));
-			g.Ready();
 			Assert.NotNull(Game.Manager.boxes[2].GetComponentInChildren<Door>());
 			g.Drag(4, "up");
 			Assert.Equal("PlayerObject", Game.Character(1));
@@ -346,10 +338,8 @@ public class StageJobTests
 	[Fact]
 	public void PauseResumeRetryAndTheBackKeyInAStage()
 	{
-		using (Game g = new Game())
+		using (Game g = Game.Board(1, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2)))
 		{
-			g.Stage(3, 5, Game.Map(1, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2)));
-			g.Ready();
 			g.Do("tap PauseButton", "wait 1.2");
 			Assert.Equal(1f, Game.Find<UIPanel>("PausePanel").alpha);
 			Assert.Equal(0f, Game.Find<UIPanel>("GamePanel").alpha);

@@ -8,25 +8,15 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on, played on small boards of the save folder (chapter 3, stage 5: no story, no tutorial).
+// The rules the jobs rest on, played on small boards of the save folder.
 public class RoomMoveTests
 {
-	const string Player = "<character>1</character>", Goal = "<goal/>";
-
-	static Game Board(params string[] rooms) { return Board(2, rooms); }
-
-	static Game Board(int rows, params string[] rooms)
-	{
-		Game g = new Game();
-		g.Stage(3, 5, Game.Map(rows, 3, rooms));
-		g.Ready();
-		return g;
-	}
+	const string Player = Game.Player, Goal = Game.Goal;
 
 	[Fact]
 	public void StickedRoomsStayAndCloudCellsTakeNoRoom()
 	{
-		using (Game g = Board(Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(3, "<sticked/>", 1), Game.Room(4, "<cloud/>"), Game.Room(5, "", 2)))
+		using (Game g = Game.Board(2, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(3, "<sticked/>", 1), Game.Room(4, "<cloud/>"), Game.Room(5, "", 2)))
 		{
 			g.Drag(3, "up");
 			Assert.NotNull(Game.Manager.boxes[3].room);
@@ -39,7 +29,7 @@ public class RoomMoveTests
 	[Fact]
 	public void OneWayRoomsSlideOnlyAlongTheirWay()
 	{
-		using (Game g = Board(Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "<oneway>1</oneway>", 1)))
+		using (Game g = Game.Board(2, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "<oneway>1</oneway>", 1)))
 		{
 			g.Drag(4, "left");
 			Assert.NotNull(Game.Manager.boxes[4].room);
@@ -52,7 +42,7 @@ public class RoomMoveTests
 	[Fact]
 	public void LinkedRoomsSlideTogetherAndFollowEachOther()
 	{
-		using (Game g = Board(3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(6, "<linked>7</linked>", 1), Game.Room(7, "<linked>6</linked>", 1), Game.Room(8, "", 1)))
+		using (Game g = Game.Board(3, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(6, "<linked>7</linked>", 1), Game.Room(7, "<linked>6</linked>", 1), Game.Room(8, "", 1)))
 		{
 			g.Drag(6, "up");
 			GameManager gm = Game.Manager;
@@ -67,22 +57,12 @@ public class RoomMoveTests
 
 public class CharacterTests
 {
-	const string Player = "<character>1</character>", Goal = "<goal/>";
-
-	static Game Board(params string[] rooms) { return Board(3, rooms); }
-
-	static Game Board(int columns, params string[] rooms)
-	{
-		Game g = new Game();
-		g.Stage(3, 5, Game.Map(2, columns, rooms));
-		g.Ready();
-		return g;
-	}
+	const string Player = Game.Player, Goal = Game.Goal;
 
 	[Fact]
 	public void AMonsterThatMeetsThePlayerAttacksAndTheStageStartsAgain()
 	{
-		using (Game g = Board(Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "<character>2</character>", 2)))
+		using (Game g = Game.Board(2, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "<character>2</character>", 2)))
 		{
 			GameManager before = Game.Manager;
 			string played = g.Drag(4, "up") + g.Do("wait 2");
@@ -96,7 +76,7 @@ public class CharacterTests
 	[Fact]
 	public void TheBlueMonsterCrushesAFireOgreThatBlocksThePlayer()
 	{
-		using (Game g = Board(Game.Room(0, "<character>5</character>", 3), Game.Room(2, Goal, 2), Game.Room(3, Player, 3), Game.Room(4, "<character>4</character>", 2)))
+		using (Game g = Game.Board(2, 3, Game.Room(0, "<character>5</character>", 3), Game.Room(2, Goal, 2), Game.Room(3, Player, 3), Game.Room(4, "<character>4</character>", 2)))
 		{
 			g.Drag(3, "right");
 			Assert.Equal("PlayerObject", Game.Character(3));
@@ -109,13 +89,13 @@ public class CharacterTests
 	[Fact]
 	public void TheKeyFoxWalksWithThePlayerAndOpensTheDoorWhenReached()
 	{
-		using (Game g = Board(4, Game.Room(3, Goal, 2), Game.Room(4, Player, 1), Game.Room(5, "<character>6</character>", 1)))
+		using (Game g = Game.Board(2, 4, Game.Room(3, Goal, 2), Game.Room(4, Player, 1), Game.Room(5, "<character>6</character>", 1)))
 		{
 			g.Drag(4, "up");
 			Assert.Equal("PlayerObject", Game.Character(0));
 			Assert.Equal("KeyFox", Game.Character(1));
 		}
-		using (Game g = Board(Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "<character>6</character>", 2)))
+		using (Game g = Game.Board(2, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2), Game.Room(4, "<character>6</character>", 2)))
 		{
 			Assert.NotNull(Game.Manager.boxes[2].GetComponentInChildren<Door>());
 			g.Drag(0, "down");
@@ -129,7 +109,7 @@ public class CharacterTests
 	[Fact]
 	public void APortalCarriesACharacterToTheOtherPortal()
 	{
-		using (Game g = Board(Game.Room(0, Player, 3), Game.Room(2, Goal, 4), Game.Room(4, "<portal/>", 2), Game.Room(5, "<portal/>", 1)))
+		using (Game g = Game.Board(2, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 4), Game.Room(4, "<portal/>", 2), Game.Room(5, "<portal/>", 1)))
 		{
 			g.Drag(4, "up");
 			g.Do("wait 2");
@@ -141,7 +121,7 @@ public class CharacterTests
 
 public class ProgressTests
 {
-	static string OneStep { get { return Game.Map(1, 3, Game.Room(0, "<character>1</character>", 3), Game.Room(2, "<goal/>", 2)); } }
+	static string OneStep { get { return Game.Map(1, 3, Game.Room(0, Game.Player, 3), Game.Room(2, Game.Goal, 2)); } }
 
 	[Fact]
 	public void StarsFollowTheDragCountAndTheBestIsKept()
@@ -243,7 +223,7 @@ public class FileTests
 		using (Game g = new Game())
 		{
 			g.Write("SubTitle", 3, 5, "<Game><Start><Slide id=\"1\"/></Start></Game>");
-			Assert.Contains("parameter xml haven't name \"scene\"", g.Stage(3, 5, Game.Map(1, 3, Game.Room(0, "<character>1</character>", 3), Game.Room(2, "<goal/>", 2))));
+			Assert.Contains("parameter xml haven't name \"scene\"", g.Stage(3, 5, Game.Map(1, 3, Game.Room(0, Game.Player, 3), Game.Room(2, Game.Goal, 2))));
 			Assert.Equal("", Game.Find<UILabel>("SubtitleLabel").text);
 			Assert.False(Game.Manager.isStarted);
 		}

@@ -46,8 +46,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject g in all) g.destroyed = true;
-			all.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear(); scenes.Clear();
+			ClearScene();
+			scenes.Clear();
 			pendingScene = null; nextMouse = null; nextKey = null; mouseDown = false; keyDown = null;
 			time = 0; frameCount = 0; HasQuit = false; LoadedLevelName = null;
 		}
@@ -92,9 +92,13 @@ namespace UnityEngine
 			if (pendingScene != null) LoadPending();
 		}
 
-		static IEnumerable<MonoBehaviour> Live()
+		static IEnumerable<MonoBehaviour> Live() { return Objects.SelectMany(g => g.components).OfType<MonoBehaviour>(); }
+
+		// Every object of the scene goes, with what was waiting on it.
+		static void ClearScene()
 		{
-			return all.Where(g => !g.destroyed && !g.IsPrefab).SelectMany(g => g.components).OfType<MonoBehaviour>();
+			foreach (GameObject g in all) g.destroyed = true;
+			all.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
 		}
 
 		static void LoadPending()
@@ -103,8 +107,7 @@ namespace UnityEngine
 			pendingScene = null;
 			int index = which is int ? (int)which : scenes.FindIndex(s => s.Key == (string)which);
 			if (index < 0 || index >= scenes.Count) { Debug.Log("Scene not found: " + which); return; }
-			foreach (GameObject g in all) g.destroyed = true;
-			all.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+			ClearScene();
 			LoadedLevelName = scenes[index].Key;
 			Building = true;
 			try { scenes[index].Value(); }
