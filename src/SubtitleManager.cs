@@ -267,7 +267,6 @@ public class SubtitleManager : MonoBehaviour
 		
 		actlr.illustSoundPlay();
 
-		// sceneIndex is not advanced here, so the first slideNextScene shows end scene 0 again.
 		sceneIndex = 0;
 		if (endScenes.Count <= sceneIndex) {
 			onEndSceneEndEvent ();
@@ -279,7 +278,7 @@ public class SubtitleManager : MonoBehaviour
 		} catch (ArgumentOutOfRangeException e) {
 			onEndSceneEndEvent();
 		}
-
+		sceneIndex++;
 	}
 
     /// <summary>

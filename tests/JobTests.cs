@@ -269,7 +269,7 @@ public class StageJobTests
 			g.Do("wait 5", "tap NextButton", "wait 0.5");
 			Assert.Equal("End", label.text);
 			Assert.Equal(Color.black, label.color);
-			g.Do("tap SubtitleSkip", "wait 0.5");
+			g.Do("tap SubtitleNext", "wait 0.5");
 			Assert.Equal(6, Game.Main.stage);
 		}
 	}
