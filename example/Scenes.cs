@@ -17,7 +17,9 @@ public static class Scenes
 	{
 		GameObject startObj = Obj("Start_GM", null);
 		Start_GM startGM = startObj.AddComponent<Start_GM>();
-		startObj.AddComponent<AudioSource>().clip = Clip("title");
+		AudioSource titleMusic = startObj.AddComponent<AudioSource>();
+		titleMusic.clip = Clip("title");
+		titleMusic.playOnAwake = true;
 		startGM.secondAudio = Clip("logo");
 		Obj("AdmobScript", null).AddComponent<AdmobScript>();
 
@@ -38,7 +40,9 @@ public static class Scenes
 
 		GameObject cam = Obj("Main Camera", null);
 		menu.MainCamera = cam.AddComponent<Camera>();
-		cam.AddComponent<AudioSource>().clip = Clip("mainmenu");
+		AudioSource menuMusic = cam.AddComponent<AudioSource>();
+		menuMusic.clip = Clip("mainmenu");
+		menuMusic.playOnAwake = true;
 		CreditSoundScript creditSound = cam.AddComponent<CreditSoundScript>();
 		creditSound.mainMenuSound = Clip("mainmenu");
 		creditSound.creditSound = Clip("credit");

@@ -376,6 +376,7 @@ public class StageJobTests
 	{
 		using (Game g = new Game())
 		{
+			Assert.Contains("Main Camera plays mainmenu", g.Do("wait 1", "tap StartButton", "wait 1"));
 			g.Stage(2, 5, Game.Map(1, 3, Game.Room(0, Player, 3), Game.Room(2, Goal, 2)));
 			Assert.Contains("Sound plays gameplay2 at volume 0.3", g.Do("wait 1.5"));
 			g.Write("SubTitle", 3, 5, "<Game><End><Scene id=\"1\"><image>end</image><text lang=\"kor\">끝</text><text lang=\"eng\">End</text><color>Black</color></Scene></End></Game>");

@@ -21,6 +21,8 @@ namespace UnityEngine
 		public float volume = 1;
 		public float pitch = 1;
 		public bool loop;
+		// Plays the clip when its object wakes, as a scene's music does.
+		public bool playOnAwake;
 		public void Play()
 		{
 			Debug.Log("[audio] " + gameObject.name + " plays " + (clip == null ? "nothing" : clip.name) + " at volume " + volume * AudioListener.volume);

@@ -156,6 +156,7 @@ namespace UnityEngine
 		static void Awaken(GameObject g)
 		{
 			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList()) Awake(b);
+			foreach (AudioSource a in g.components.OfType<AudioSource>()) if (a.playOnAwake && a.enabled) a.Play();
 		}
 
 		// Objects that come to life get their Awake; enabled behaviours hear OnEnable or OnDisable.
