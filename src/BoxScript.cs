@@ -220,9 +220,9 @@ public class BoxScript : BoxObject
 							break;
 						case 4:
 							if (_openedRoom == 2)
-								setSprite ("ODblock01");
-							if (_openedRoom == 3)
 								setSprite ("ODblock02");
+							if (_openedRoom == 3)
+								setSprite ("ODblock01");
 							break;
 						case 2:
 							if (_openedRoom == 4)
@@ -254,9 +254,9 @@ public class BoxScript : BoxObject
 							break;
 						case 4:
 							if (_openedRoom == 2)
-								setSprite ("Dblock01");
-							if (_openedRoom == 3)
 								setSprite ("Dblock02");
+							if (_openedRoom == 3)
+								setSprite ("Dblock01");
 							break;
 						case 2:
 							if (_openedRoom == 4)
@@ -301,9 +301,9 @@ public class BoxScript : BoxObject
 						break;
 					case 4:
 						if (_openedRoom == 2)
-							setSprite("Hblock01");
-						if (_openedRoom == 3)
 							setSprite("Hblock02");
+						if (_openedRoom == 3)
+							setSprite("Hblock01");
 						break;
 					case 2:
 						if (_openedRoom == 4)

@@ -218,7 +218,7 @@ public class StageJobTests
 	public void TheMapBecomesRoomsMarkersCharactersDoorsAndTheChaptersBackground()
 	{
 		using (Game g = Game.Board(3, 4,
-				Game.Room(0, Player, 3), Game.Room(1, "", 2, 3), Game.Room(2, "<sticked/>", 2), Game.Room(3, Goal, 2),
+				Game.Room(0, Player, 3), Game.Room(1, "", 4, 2), Game.Room(2, "<sticked/>", 2), Game.Room(3, Goal, 2),
 				Game.Room(4, "<cloud/>"), Game.Room(5, "<oneway>1</oneway>", 1), Game.Room(6, "<character>3</character>", 4),
 				Game.Room(8, "<linked>9</linked>", 3), Game.Room(9, "<linked>8</linked>", 2),
 				Game.Room(10, "<portal/>", 1), Game.Room(11, "<portal/><character>2</character>", 1)))
@@ -233,6 +233,8 @@ public class StageJobTests
 			Assert.NotNull(gm.boxes[3].GetComponentInChildren<Exit>());
 			Assert.NotNull(gm.boxes[3].GetComponentInChildren<Door>());
 			Assert.NotNull(gm.boxes[1].GetComponentInChildren<Door>());
+			Assert.Equal("Dblock02", gm.boxes[1].room.getSpriteName());
+			Assert.Equal(180f, gm.boxes[1].room.transform.eulerAngles.z);
 			Assert.Equal("Hblock1b", gm.boxes[2].room.getSpriteName());
 			Assert.StartsWith("Cloud", gm.boxes[4].GetComponentInChildren<Cloud>().GetComponent<UISprite>().spriteName);
 			Assert.Null(gm.boxes[4].room);
