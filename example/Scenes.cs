@@ -75,10 +75,11 @@ public static class Scenes
 			UISprite back = Spr("ChapterBack" + c, look, "roomback" + c, 0, 0, 1280, 720, 0);
 			back.tag = "ChapterBack";
 			back.gameObject.AddComponent<ChapterIndex>().Chapter_Index = c;
-			UISprite frame = Spr("ChapterFrame" + c, look, "roomframe" + c, 0, -20, 760, 520, 1);
-			frame.tag = "Chapter";
-			frame.gameObject.AddComponent<ChapterIndex>().Chapter_Index = c;
 		}
+		// One frame for every chapter: MenuManager places the Chapter-tagged objects once, for chapter 1.
+		UISprite frame = Spr("ChapterFrame", look, "roomframe", 0, -20, 760, 520, 1);
+		frame.tag = "Chapter";
+		frame.gameObject.AddComponent<ChapterIndex>().Chapter_Index = 1;
 		for (int s = 1; s <= 9; s++)
 		{
 			UIButton stage = Btn("Stage" + s, look, "stage" + s, -220 + (s - 1) % 3 * 220, 150 - (s - 1) / 3 * 170, 180, 130);

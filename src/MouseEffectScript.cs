@@ -25,7 +25,7 @@ public class MouseEffectScript : IngameObject {
 		timer ++;
 		tpscript.enabled = true;
 
-		if (timer == 5) {
+		if (timer == 1) {
 			setSprite("ink_effect_1");
 		} else if (timer == 5) {
 			setSprite("ink_effect_2");
