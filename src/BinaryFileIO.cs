@@ -37,11 +37,10 @@ class BinaryFileIO {
 		
 		try { 
 			BinaryFormatter bf = new BinaryFormatter(); 
-			// File.Create truncates an existing save. If Serialize throws, the stream is not
+			// File.Create truncates an existing save. If Serialize throws, the stream is still
 			// closed.
-			FileStream file = File.Create((Application.persistentDataPath + "/" + fileName)); 
-			bf.Serialize(file, data); 
-			file.Close(); 
+			using (FileStream file = File.Create((Application.persistentDataPath + "/" + fileName))) 
+				bf.Serialize(file, data); 
 			return true; 
 		} catch (Exception e) { 
 			Debug.Log(e.ToString()); 
@@ -54,13 +53,13 @@ class BinaryFileIO {
 		if (File.Exists((Application.persistentDataPath + "/" + fileName))) { 
 			BinaryFormatter bf = new BinaryFormatter(); 
 			bf.Binder = new SaveDataBinder();
-			// An exception while deserializing leaves the stream open and passes the error to the
+			// An exception while deserializing closes the stream and passes the error to the
 			// caller.
-			FileStream file = File.Open((Application.persistentDataPath + "/" + fileName), FileMode.Open); 
-			Debug.Log("Load File Success  " + fileName);
-			object data = bf.Deserialize(file);
-			file.Close(); 
-			return data;
+			using (FileStream file = File.Open((Application.persistentDataPath + "/" + fileName), FileMode.Open)) {
+				Debug.Log("Load File Success  " + fileName);
+				object data = bf.Deserialize(file);
+				return data;
+			}
 		} 
 		
 		return null;

@@ -87,7 +87,7 @@ public class BoxObject : IngameObject
 	protected void setRoomRotateSprite()
 	{
 		if (mRoomDirection.Count == 1) {
-			this.transform.rotation = new Quaternion (0, 0, 0, 0);
+			this.transform.rotation = Quaternion.identity;
 			switch (roomdirection) {
 			case 0:
 				break;
@@ -105,7 +105,7 @@ public class BoxObject : IngameObject
 				break;
 			}
 		} else {
-			this.transform.rotation = new Quaternion (0, 0, 0, 0);
+			this.transform.rotation = Quaternion.identity;
 			// A direction pair that adds up to 5 (1 with 4, or 2 with 3) is a straight passage, so
 			// only a 90 degree turn is needed.
 			if((int)mRoomDirection [0] + (int)mRoomDirection [1] == 5){

@@ -28,9 +28,9 @@ public class BoxObjectAnimation : IngameObject {
 	public void setRoomRotateSprite()
 	{
 		alphashow ();
-		// Zero rotation is set before each Rotate call, so the angles below are absolute and never
+		// The rotation is reset before each Rotate call, so the angles below are absolute and never
 		// add up over repeated calls.
-		this.transform.rotation = new Quaternion (0, 0, 0, 0);
+		this.transform.rotation = Quaternion.identity;
 		switch(masterObject.roomdirection)
 		{
 		case 0:
@@ -54,8 +54,8 @@ public class BoxObjectAnimation : IngameObject {
 	public new virtual void DisappearedAnimation(float duration, EventDelegate callback){
 		this.position = masterObject.position;
 
-		// Both fade methods ignore their duration argument and always fade from 1 to 0 over two
-		// seconds.
+		// Both fade methods ignore their duration argument and always take two seconds: this one
+		// fades from 1 to 0, AppearAnimation from 0 to 1.
 		twAlpha.ResetToBeginning();
 		twAlpha.from = 1.0f;
 		twAlpha.to = 0.0f;
@@ -68,8 +68,8 @@ public class BoxObjectAnimation : IngameObject {
 		this.position = masterObject.position;
 
 		twAlpha.ResetToBeginning();
-		twAlpha.from = 1.0f;
-		twAlpha.to = 0.0f;
+		twAlpha.from = 0.0f;
+		twAlpha.to = 1.0f;
 		twAlpha.duration = 2.0f;
 		twAlpha.SetOnFinished (callback);
 		twAlpha.PlayForward ();
@@ -84,8 +84,8 @@ public class BoxObjectAnimation : IngameObject {
 		mUISprite.alpha = 0.0f;
 	}
 	public void copy(BoxObjectAnimation target){
-		// Takes the master's sprite name from the target and adds "b" to it.
-		mUISprite.spriteName = target.masterObject.mUISprite.spriteName + "b";
+		// Takes the master's sprite name from the target without its last character, as Start does.
+		mUISprite.spriteName = target.masterObject.mUISprite.spriteName.Substring(0, target.masterObject.mUISprite.spriteName.Length-1);
 		setRoomRotateSprite ();
 
 	}

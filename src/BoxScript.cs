@@ -13,7 +13,7 @@ public class BoxScript : BoxObject
 	public void Start ()
 	{
 		base.Start ();
-		wasDragging = true;
+		wasDragging = false;
 		// gm comes from the IngameObject setup, so base.Start must run first.
 		int column = gm.information.column;
 		float size = gm.information.BoxSize;

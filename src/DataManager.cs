@@ -34,9 +34,10 @@ public class DataManager {
 		// With no resolver, external DTDs and entities are not fetched during loading.
 		doc.XmlResolver = null;
 		// For chapter 2, stage 5, this reads Map/C2S5.xml under persistentDataPath.
-		XmlTextReader reader = new XmlTextReader(Application.persistentDataPath + "/Map/C"+MainManager.Instance.chapter+"S"+MainManager.Instance.stage+".xml");
-		reader.XmlResolver = null;
-		doc.Load(reader);
+		using (XmlTextReader reader = new XmlTextReader(Application.persistentDataPath + "/Map/C"+MainManager.Instance.chapter+"S"+MainManager.Instance.stage+".xml")) {
+			reader.XmlResolver = null;
+			doc.Load(reader);
+		}
 		XmlNode node = doc.SelectSingleNode("Game");
 		_mRow = Convert.ToInt32 (node.Attributes.GetNamedItem ("row").Value);
 		_mColumn = Convert.ToInt32 (node.Attributes.GetNamedItem ("column").Value);

@@ -41,7 +41,7 @@ public class Door : MonoBehaviour
 
 
         opendedDoor = target.GetComponentInChildren<BoxScript>().mOpenedRoomDirection;
-        this.transform.rotation = new Quaternion(0, 0, 0, 0);
+        this.transform.rotation = Quaternion.identity;
 
         // An exit door follows the opened direction. Every other door uses the second listed
         // direction, so those rooms need at least two directions.
@@ -100,7 +100,7 @@ public class Door : MonoBehaviour
 			}
 		}
 		if (opendedDoor != a) {
-			this.transform.rotation = new Quaternion (0, 0, 0, 0);
+			this.transform.rotation = Quaternion.identity;
 			// The rotation uses the value from before the switch, and the new value is stored only
 			// afterwards.
 			switch (opendedDoor) {

@@ -451,6 +451,7 @@ public class GameManager : MonoBehaviour {
             mFrom_link = getLinkBox(__gameObject);
             mTo_link = getBox(mFrom_link, direction);
         }
+        else mFrom_link = mTo_link = null;
         
         if (mTo != null && checkRoomStickedAndCloud(mTo)) return;
         if (mFrom_link != null && checkRoomStickedAndCloud(mFrom_link)) return;
@@ -1143,9 +1144,10 @@ public class GameManager : MonoBehaviour {
     {
         GameObject exitGameObject = boxes[0].GetComponentInChildren<BoxObjectCover>().transform.parent.gameObject;
         Exit exit = exitGameObject.GetComponentInChildren<Exit>();
+        if (exit == null) return;
         Debug.Log(exit.name);
         Door door = exit.transform.parent.GetComponentInChildren<Door>();
-        if (exit != null && door != null) Destroy(door.gameObject);
+        if (door != null) Destroy(door.gameObject);
     }
 
 

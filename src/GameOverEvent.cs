@@ -29,8 +29,7 @@ public class GameOverEvent : CharacterObject {
 	
 	// Update is called once per frame
 	private void Update () {
-    // animationEnd is never cleared, so gm.gameOver is called every frame once the animation
-    // stops.
+    // animationEnd is cleared before gm.gameOver, so it is called once when the animation stops.
     if(chSprite.isPlaying == false && animationEnd == true){
       Debug.Log("game over test 33333333333333333");
       Debug.Log("Screen.width : " + Screen.width);
@@ -39,7 +38,7 @@ public class GameOverEvent : CharacterObject {
       Debug.Log("width : " + width);
       Debug.Log("height : " + height);
 
-      
+      animationEnd = false;
       gm.gameOver();
     }
 	}

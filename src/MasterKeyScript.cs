@@ -17,7 +17,7 @@ public class MasterKeyScript : MonoBehaviour {
 		MainManager.Instance.setChapter (6);
 		MainManager.Instance.setClearStage (54);
 		MainManager.Instance.setLastPlayedStage (48);
-		MainManager.Instance.setStage (54);
+		MainManager.Instance.setStage (9);
 		MainManager.Instance.SaveGameData ();
 		Application.LoadLevel ("1_MainMenu");
 	}

@@ -12,6 +12,7 @@ public class Start_GM : MonoBehaviour {
 	public AudioClip secondAudio;
 	
 	private bool dataSetLoaded;
+	private int mapsToCopy;
 	private bool movieEnd;
 	/// <summary>
 	/// Reads MapInfo.xml, sets the stage count from its FileDirectory entries, and copies each
@@ -34,6 +35,7 @@ public class Start_GM : MonoBehaviour {
 				// The stage count equals the number of FileDirectory nodes, even before any of the
 				// copies finish.
 				MainManager.Instance.setAllStage( roomName.Count );
+				mapsToCopy = roomName.Count;
 				
 				foreach(XmlNode node in roomName)
 				{
@@ -95,8 +97,9 @@ public class Start_GM : MonoBehaviour {
 			AssetStreamingFileIO.readFile(mapDir, fileName, new StringCallback((string __text) => {
 				string theFilename = fileName; 
 				TextFileIO.SaveFile(__text, mapDir, theFilename);
-				// Set after any single copy finishes, not after all of them.
-				dataSetLoaded = true;
+				// Set once the last map copy finishes. A missing subtitle file is never reported, so
+				// the subtitle copies are not waited for.
+				dataSetLoaded = --mapsToCopy == 0;
 			})
 			)
 			);
@@ -106,7 +109,7 @@ public class Start_GM : MonoBehaviour {
 			AssetStreamingFileIO.readFile(subtitledir, fileName, new StringCallback((string __text) => {
 				string theFilename = fileName; 
 				TextFileIO.SaveFile(__text, subtitledir, theFilename);
-				dataSetLoaded = true;
+				dataSetLoaded = mapsToCopy == 0;
 			})
 			)
 			);

@@ -103,10 +103,11 @@ public class SubtitleManager : MonoBehaviour
 
         try
         {
-            XmlTextReader reader = new XmlTextReader(Application.persistentDataPath+"/SubTitle/C"+MainManager.Instance.chapter+"S"+MainManager.Instance.stage+".xml");
-            // With no resolver, external entities and DTDs named in the file are not fetched.
-            reader.XmlResolver = null;
-            MapResource.Load(reader);
+            using (XmlTextReader reader = new XmlTextReader(Application.persistentDataPath+"/SubTitle/C"+MainManager.Instance.chapter+"S"+MainManager.Instance.stage+".xml")) {
+                // With no resolver, external entities and DTDs named in the file are not fetched.
+                reader.XmlResolver = null;
+                MapResource.Load(reader);
+            }
         }
         catch (Exception e)
         {

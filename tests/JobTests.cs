@@ -300,7 +300,7 @@ public class StageJobTests
 		{
 			BoxObjectCover room = Game.Manager.boxes[1];
 			float door = room.GetComponentInChildren<Door>().transform.eulerAngles.z;
-			g.Tap(1); g.Tap(1);
+			g.Tap(1);
 			Assert.Equal(1, room.openedRoomdirection);
 			g.Tap(1);
 			Assert.Equal(2, room.openedRoomdirection);

@@ -270,7 +270,7 @@ public class NewKindStageTests
 {
 	// The stages that bring in a new kind, cleared by a player's moves (each followed by a 3 s wait).
 	[Theory]
-	[InlineData(1, 3, "two-way room and its door", "tap 252 -126|tap 252 -126|tap 252 -126|drag 252 -126 -200 0|tap 0 -126")]
+	[InlineData(1, 3, "two-way room and its door", "tap 252 -126|tap 252 -126|drag 252 -126 -200 0|tap 0 -126")]
 	[InlineData(2, 1, "key and locked exit", "drag 252 126 -200 0|drag 0 126 0 -200")]
 	[InlineData(2, 3, "monster", "drag -168 0 134 0|drag -168 168 0 -134")]
 	[InlineData(3, 1, "sticked and cloud", "tap 0 168|tap 0 168|tap 0 168|tap 0 168|tap 0 168|drag 168 -168 -134 0|drag 0 -168 0 134")]
