@@ -109,7 +109,6 @@ public class Start_GM : MonoBehaviour {
 			AssetStreamingFileIO.readFile(subtitledir, fileName, new StringCallback((string __text) => {
 				string theFilename = fileName; 
 				TextFileIO.SaveFile(__text, subtitledir, theFilename);
-				dataSetLoaded = mapsToCopy == 0;
 			})
 			)
 			);
