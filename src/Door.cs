@@ -91,15 +91,15 @@ public class Door : MonoBehaviour
 
 	public void toggle()
 	{
-		int a = opendedDoor;
+		int nextDirection = opendedDoor;
 		// Picks the last listed direction that differs from the current one. With only two
 		// directions, this flips between them.
 		for (int i = 0; i < door.Count; i++) {
 			if (opendedDoor != (int)door [i]) {
-				a = (int)door [i];
+				nextDirection = (int)door [i];
 			}
 		}
-		if (opendedDoor != a) {
+		if (opendedDoor != nextDirection) {
 			this.transform.rotation = Quaternion.identity;
 			// The rotation uses the value from before the switch, and the new value is stored only
 			// afterwards.
@@ -119,7 +119,7 @@ public class Door : MonoBehaviour
 				this.transform.Rotate (new Vector3 (0, 0, 0));
 				break;
 			}
-			opendedDoor = a;
+			opendedDoor = nextDirection;
 		}
 	}
 

@@ -7,8 +7,8 @@ public class Exit : IngameObject {
 	public float rotateSpeed=60.0f;
 	private bool stateRotate=true;
 
-	private float aa = 1.0f;
-	private float bb = 0.1f;
+	private float rotateSpeedStep = 1.0f;
+	private float shrinkStep = 0.1f;
 
 
 	public void StartRotattion(){
@@ -35,11 +35,11 @@ public class Exit : IngameObject {
 		if (stageClearStart) {
 			// Both factors grow every frame, so the shrink and spin speed up on their own. The
 			// size is then held at zero.
-			aa *= 1.2f;
-			bb *= 1.05f;
-			width 	-= bb;
-			height	-= bb;
-			rotateSpeed+= aa;
+			rotateSpeedStep *= 1.2f;
+			shrinkStep *= 1.05f;
+			width 	-= shrinkStep;
+			height	-= shrinkStep;
+			rotateSpeed+= rotateSpeedStep;
 
 			if (width <= 0.0f) {
 				width 	= 0.0f;

@@ -84,8 +84,8 @@ public class PlayerObject : Player {
         base.audio.Play();
 		// Expects an Exit in the same cell. Called from the move callback after Exit was found
 		// there.
-		Exit mySelf = this.transform.parent.GetComponentInChildren<Exit> ();
-		mySelf.stageClear ();
+		Exit exit = this.transform.parent.GetComponentInChildren<Exit> ();
+		exit.stageClear ();
   	}
   	
   	private void Update () {

@@ -8,7 +8,7 @@ public class Star : MonoBehaviour {
 
 	public UISpriteAnimation sprite;
 	private bool spriteAtob = false;
-	private bool spriteTest = false;
+	private bool rewardShown = false;
 
 	public int numStar;
 	public int numTotalStar;
@@ -44,14 +44,14 @@ public class Star : MonoBehaviour {
 			sprite.loop = false;
 		}
 		
-		if(sprite.namePrefix == name_change && sprite.isPlaying == false && spriteTest == false)
+		if(sprite.namePrefix == name_change && sprite.isPlaying == false && rewardShown == false)
 		{
-			// The animation is turned off so it does not replace the fixed sprite; spriteTest
+			// The animation is turned off so it does not replace the fixed sprite; rewardShown
 			// makes this happen only once.
 			sprite.enabled = false;
 			UISprite uis = gameObject.GetComponent<UISprite>();
 			uis.spriteName = name_star;
-			spriteTest = true;
+			rewardShown = true;
 		}
 	}
 }

@@ -44,7 +44,7 @@ public class SubtitleManager : MonoBehaviour
 		
 	}
 	
-    XmlDocument MapResource = new XmlDocument();
+    XmlDocument SubtitleResource = new XmlDocument();
     
     ArrayList startScenes = new ArrayList();
 
@@ -76,9 +76,9 @@ public class SubtitleManager : MonoBehaviour
         if (DebugMode) Debug.Log("Load ilust");
 
         /******************************************************************************************************
-         * Load Map Xml
+         * Load Subtitle Xml
          ******************************************************************************************************/
-        MapResource = new XmlDocument();
+        SubtitleResource = new XmlDocument();
 		subtitle = transform.parent.Find("SubtitleLabelbg").GetComponentInChildren<UILabel>();
 		backgroundf = transform.parent.Find("SubtitleBackground-f").GetComponent<UITexture>();
 		backgroundf.width = 1280;
@@ -106,7 +106,7 @@ public class SubtitleManager : MonoBehaviour
             using (XmlTextReader reader = new XmlTextReader(Application.persistentDataPath+"/SubTitle/C"+MainManager.Instance.chapter+"S"+MainManager.Instance.stage+".xml")) {
                 // With no resolver, external entities and DTDs named in the file are not fetched.
                 reader.XmlResolver = null;
-                MapResource.Load(reader);
+                SubtitleResource.Load(reader);
             }
         }
         catch (Exception e)
@@ -118,7 +118,7 @@ public class SubtitleManager : MonoBehaviour
 		backgroundf.GetComponent<UIWidget> ().alpha = 1f;
 
         // A file without a Game root makes game null and throws here, outside the try block.
-        XmlNode game = MapResource.SelectSingleNode("Game");
+        XmlNode game = SubtitleResource.SelectSingleNode("Game");
         
         XmlNode sceneStart  = game.SelectSingleNode("Start");
         XmlNode sceneEnd    = game.SelectSingleNode("End");
@@ -128,7 +128,7 @@ public class SubtitleManager : MonoBehaviour
             XmlNodeList sceneStarts = sceneStart.ChildNodes;
             foreach (XmlNode sceneXml in sceneStarts)
             {
-                startScenes.Add(parseSceneToXml(sceneXml));
+                startScenes.Add(parseSceneFromXml(sceneXml));
             }
         }
 
@@ -137,7 +137,7 @@ public class SubtitleManager : MonoBehaviour
             XmlNodeList sceneEnds = sceneEnd.ChildNodes;
             foreach (XmlNode sceneXml in sceneEnd)
             {
-                endScenes.Add(parseSceneToXml(sceneXml));
+                endScenes.Add(parseSceneFromXml(sceneXml));
             }
         }		
 						
@@ -168,7 +168,7 @@ public class SubtitleManager : MonoBehaviour
     /// throws, so stray nodes under Start or End, including comments and whitespace nodes, abort
     /// loading.
     /// </summary>
-    public Scene parseSceneToXml(XmlNode sceneXml)
+    public Scene parseSceneFromXml(XmlNode sceneXml)
     {
 
         if (!sceneXml.Name.Equals("Scene"))
@@ -205,14 +205,14 @@ public class SubtitleManager : MonoBehaviour
             }
             else if (child.Name.Equals("color"))
             {
-				string test = child.InnerText;
-                if (test.Equals("Black")){
+				string colorName = child.InnerText;
+                if (colorName.Equals("Black")){
                 		scene.color = 0;
                 }
-				else if (test.Equals("White")) {
+				else if (colorName.Equals("White")) {
                 		scene.color = 1;
                 }
-                else if (test.Equals("Red")) {
+                else if (colorName.Equals("Red")) {
                 	scene.color = 2;
                 }
             }

@@ -19,7 +19,7 @@ public class TestPlayerGenerator : MonoBehaviour {
 	
 	Vector3 vScale;
 	
-	GameObject mSpritePlayer;
+	GameObject mCharacter;
 
 	protected GameManager gm;
 	
@@ -72,9 +72,9 @@ public class TestPlayerGenerator : MonoBehaviour {
 			ArrayList onewaylist = (ArrayList)mapinfo["oneway"];
 			for (int i=0; i<onewaylist.Count; i++) {
 				int index = (int)onewaylist[i];
-				GameObject cloudgameobject = Instantiate(ONEWAY, new Vector3(0,0,0), Quaternion.identity) as GameObject;
-				cloudgameobject.transform.parent = gm.boxes [index].transform;
-				cloudgameobject.transform.localScale = new Vector3 (1, 1, 1);
+				GameObject onewayObject = Instantiate(ONEWAY, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+				onewayObject.transform.parent = gm.boxes [index].transform;
+				onewayObject.transform.localScale = new Vector3 (1, 1, 1);
 			}
 		}
 
@@ -84,13 +84,13 @@ public class TestPlayerGenerator : MonoBehaviour {
 			ArrayList targetlist = (ArrayList)mapinfo["target"];
 			for (int i=0; i<linklist.Count; i++) {
 				int index = (int)linklist[i];
-				GameObject cloudgameobject = Instantiate(LINK, new Vector3(0,0,0), Quaternion.identity) as GameObject;
-				cloudgameobject.transform.parent = gm.boxes [index].transform;
-				cloudgameobject.transform.localScale = new Vector3 (1, 1, 1);
+				GameObject linkObject = Instantiate(LINK, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+				linkObject.transform.parent = gm.boxes [index].transform;
+				linkObject.transform.localScale = new Vector3 (1, 1, 1);
 				int target = (int)targetlist[i];
 				// The linked component is looked up among the marker's children, so the LINK
 				// prefab must contain one.
-				cloudgameobject.GetComponentInChildren<linked>().setTarget(target);
+				linkObject.GetComponentInChildren<linked>().setTarget(target);
 				Debug.Log("Target Index : "+target);
 			}
 		}
@@ -100,9 +100,9 @@ public class TestPlayerGenerator : MonoBehaviour {
 			ArrayList portallist = (ArrayList)mapinfo["portal"];
 			for(int k=0; k<portallist.Count;k++) {
 				int index = (int)portallist[k];
-				GameObject ogreobject = Instantiate(PORTAL, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
-				ogreobject.transform.parent = gm.boxes[index].transform;
-				ogreobject.transform.localScale = new Vector3(1, 1, 1);
+				GameObject portalObject = Instantiate(PORTAL, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+				portalObject.transform.parent = gm.boxes[index].transform;
+				portalObject.transform.localScale = new Vector3(1, 1, 1);
 			}
 		}
 
@@ -112,38 +112,38 @@ public class TestPlayerGenerator : MonoBehaviour {
 		// Character data is indexed by box: entry i belongs to box i. Codes outside 1..6 leave the
 		// box empty.
 		for (int i=0; i<characters.Length; i++) {
-			GameObject playerObj = null;
+			GameObject characterPrefab = null;
 			BoxObjectCover script = gm.boxes[i];
 
 			switch(characters[i]) {
-			case 1 : playerObj = mPlayer;
+			case 1 : characterPrefab = mPlayer;
 				break;
-			case 2 : playerObj = mMonster_1;
+			case 2 : characterPrefab = mMonster_1;
 				break;
-			case 5 : playerObj = mMonsterB;
+			case 5 : characterPrefab = mMonsterB;
 				break;
-			case 4 : playerObj = mOgre_Fire;
+			case 4 : characterPrefab = mOgre_Fire;
 				break;
-			case 3 : playerObj = KEY;
+			case 3 : characterPrefab = KEY;
 				break;
-			case 6 : playerObj = KeyFox;
+			case 6 : characterPrefab = KeyFox;
 				break;
 			default : continue;
 			}
 
-			mSpritePlayer = Instantiate(playerObj, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			mCharacter = Instantiate(characterPrefab, new Vector3(0,0,0), Quaternion.identity) as GameObject;
 
 			// Characters are parented to the box's parent, not to the box, so they stay beside the
 			// tiles.
-			mSpritePlayer.transform.parent = script.gameObject.transform.parent;
+			mCharacter.transform.parent = script.gameObject.transform.parent;
 			
-			mSpritePlayer.transform.localScale = new Vector3(1,1,1);
+			mCharacter.transform.localScale = new Vector3(1,1,1);
 			
-			CharacterObject playerScript = mSpritePlayer.GetComponent<CharacterObject>();
+			CharacterObject characterScript = mCharacter.GetComponent<CharacterObject>();
 			// Records the box index the character started on.
-			playerScript.initPosition = i;
+			characterScript.initPosition = i;
 			
-			script.character = playerScript;
+			script.character = characterScript;
 		}
 		
 		// The room is taken to be the parent of the first box; a key or key fox in it adds a door
