@@ -16,7 +16,7 @@ public class AudioCtlr : MonoBehaviour {
 	/// keep the current clip.
 	/// </summary>
 	public void chapterSoundPlay () {
-		int chapter = (int)MainManager.Instance.chapter;
+		int chapter = MainManager.Instance.chapter;
 		switch (chapter)
 		{
 		case 1 : case 3: case 5:

@@ -15,9 +15,6 @@ public class BoxScript : BoxObject
 		base.Start ();
 		wasDragging = false;
 		// gm comes from the IngameObject setup, so base.Start must run first.
-		int column = gm.information.column;
-		float size = gm.information.BoxSize;
-		int row = gm.information.row;
 		width = gm.information.BoxSize;
 		height = gm.information.BoxSize;
 
@@ -26,7 +23,6 @@ public class BoxScript : BoxObject
 		ArrayList directData = __data.mapdirectiondata [index];
 
 		if (this.transform.parent.GetComponentInChildren<OneWay> () != null) {
-			OneWay one = this.transform.parent.GetComponentInChildren<OneWay>();
 			Debug.Log("this room is oneWay Room!!!!!!!");
 		}
 

@@ -50,6 +50,5 @@ public class Exit : IngameObject {
 
 	public void stageClear(){
 		stageClearStart = true;
-		TweenAlpha TAScript = GetComponentInChildren <TweenAlpha>();
 	}
 }

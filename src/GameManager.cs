@@ -1076,9 +1076,6 @@ public class GameManager : MonoBehaviour {
 	public BoxObjectCover getBox(BoxObjectCover __gameObject, int direction) {
         int index = __gameObject.index;
         int column = information.column;
-        int row = information.row;
-
-        int location = index % column;
 
         BoxObjectCover result = null;
         try
@@ -1135,9 +1132,7 @@ public class GameManager : MonoBehaviour {
 
 	public BoxObjectCover getLinkBox (BoxObjectCover FirstBox)
     {
-        int tmp = FirstBox.GetComponentInChildren<linked>().getTarget();
-        BoxObjectCover temp = boxes[tmp];
-        return temp;
+        return boxes[FirstBox.GetComponentInChildren<linked>().getTarget()];
     }
 
     public void openDoor()

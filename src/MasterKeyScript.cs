@@ -8,12 +8,6 @@ public class MasterKeyScript : MonoBehaviour {
 	/// </summary>
 	public void OnClickMasterKey() {
 
-		int stage = MainManager.Instance.stage;
-		int allStage = MainManager.Instance.AllStage;
-		int chapter = MainManager.Instance.chapter;
-		// Example: chapter 2, stage 3 gives (2-1)*9+3 = 12.
-		int currentStage = (chapter - 1) * 9 + stage;
-		int clearStage = MainManager.Instance.ClearStage;
 		MainManager.Instance.setChapter (6);
 		MainManager.Instance.setClearStage (54);
 		MainManager.Instance.setLastPlayedStage (48);

@@ -44,8 +44,6 @@ public class MonsterBObject : Monster {
 		base.Update ();
 		
 		if(checkSpriteMoveStart == true){
-            BoxObjectCover fromBox = this.gameObject.transform.parent.GetComponent<BoxObjectCover>();
-
                 chSprite.namePrefix = animationName[charSpriteDir];
                 if(charSpriteDir != 0){
                     checkSpriteMoveStart = false;

@@ -41,8 +41,6 @@ public class MonsterObject : Monster {
 		base.Update ();
 		
 		if(checkSpriteMoveStart == true){
-            BoxObjectCover fromBox = this.gameObject.transform.parent.GetComponent<BoxObjectCover>();
-                
                 chSprite.namePrefix = animationName[charSpriteDir];
                 if(charSpriteDir != 0){
                     checkSpriteMoveStart = false;

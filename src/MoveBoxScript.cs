@@ -20,10 +20,8 @@ public class MoveBoxScript : BoxObjectCover
 	public void moveAtoB(BoxObjectCover from, BoxObjectCover to, EventDelegate callback){
 		TPScript.SetOnFinished (callback);
 		TPScript.ResetToBeginning ();
-		Vector3 _from = from.position;
-		Vector3 _to = to.position;
-		TPScript.from = _from;
-		TPScript.to = _to;
+		TPScript.from = from.position;
+		TPScript.to = to.position;
 		TPScript.Play (true);
 	}
 

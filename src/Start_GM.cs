@@ -21,7 +21,6 @@ public class Start_GM : MonoBehaviour {
 	void Awake()
 	{
 		MainManager manager = MainManager.Instance;
-		int stageNumber = 0;
 		apkPath = Application.streamingAssetsPath;
 		persistentDataPath = Application.persistentDataPath;
 		
@@ -41,7 +40,6 @@ public class Start_GM : MonoBehaviour {
 				{
 					// Each node's first child text is taken as a file name without its extension.
 					readMap(node.FirstChild.Value+".xml");
-					stageNumber++;
 				}	
 			})
 			)
@@ -95,8 +93,7 @@ public class Start_GM : MonoBehaviour {
 		string mapDir = "/Map";
 		StartCoroutine(
 			AssetStreamingFileIO.readFile(mapDir, fileName, new StringCallback((string __text) => {
-				string theFilename = fileName; 
-				TextFileIO.SaveFile(__text, mapDir, theFilename);
+				TextFileIO.SaveFile(__text, mapDir, fileName);
 				// Set once the last map copy finishes. A missing subtitle file is never reported, so
 				// the subtitle copies are not waited for.
 				dataSetLoaded = --mapsToCopy == 0;
@@ -107,8 +104,7 @@ public class Start_GM : MonoBehaviour {
 		string subtitledir = "/SubTitle";
 		StartCoroutine(
 			AssetStreamingFileIO.readFile(subtitledir, fileName, new StringCallback((string __text) => {
-				string theFilename = fileName; 
-				TextFileIO.SaveFile(__text, subtitledir, theFilename);
+				TextFileIO.SaveFile(__text, subtitledir, fileName);
 			})
 			)
 			);

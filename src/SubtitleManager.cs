@@ -134,7 +134,6 @@ public class SubtitleManager : MonoBehaviour
 
         if (sceneEnd != null)
         {
-            XmlNodeList sceneEnds = sceneEnd.ChildNodes;
             foreach (XmlNode sceneXml in sceneEnd)
             {
                 endScenes.Add(parseSceneFromXml(sceneXml));
@@ -173,8 +172,7 @@ public class SubtitleManager : MonoBehaviour
 
         if (!sceneXml.Name.Equals("Scene"))
         {
-            Exception e = new Exception("parameter xml haven't name \"scene\" try parse and correct your code");
-            throw e;
+            throw new Exception("parameter xml haven't name \"scene\" try parse and correct your code");
         }
 
         Scene scene = new Scene();

@@ -167,8 +167,6 @@ public class TestPlayerGenerator : MonoBehaviour {
 			// Any box with two or more direction entries gets a door of its own.
 			if(dir != null && dir.Count >= 2)
 			{
-							
-				Exit ex = room.GetComponentInChildren<Exit>();
 				GameObject door = Instantiate( DOOR, new Vector3(0,0,0), Quaternion.identity) as GameObject;
 				door.transform.parent = boxes[i].transform;
 				

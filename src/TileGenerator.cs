@@ -27,8 +27,6 @@ public class TileGenerator : MonoBehaviour {
 	/// Builds rows*column box covers and the move-box helpers, and stores them in the GameManager.
 	/// </summary>
 	public void Init() {
-		int mStage = MainManager.Instance.stage;
-		
 		float mWidth = 0;
 		
 		GameManager gm = (GameManager)GameObject.Find("GameManager").GetComponent("GameManager");
@@ -47,11 +45,9 @@ public class TileGenerator : MonoBehaviour {
 		if(mWidth == 0f ) {
 			// The smaller of the per-column width and the per-row height keeps square boxes inside
 			// the area; 8 columns by 6 rows gives min(112, 84) = 84.
-			mWidth = (mCalWidth / (float)column > (mCalHeight / (float)rows)) ?  (mCalHeight / (float)rows) : (mCalWidth / (float)column)  ;
+			mWidth = (mCalWidth / column > (mCalHeight / rows)) ?  (mCalHeight / rows) : (mCalWidth / column)  ;
 			gm.information.BoxSize = mWidth;
 		}
-
-		DataManager manager = gm.dataManager;
 
 		// A cover exists for every cell, even when the cell holds no box.
 		gm.boxes = new BoxObjectCover[column * rows];
