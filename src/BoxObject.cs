@@ -72,13 +72,13 @@ public class BoxObject : IngameObject
 			mMoveDirection = 0;
 			return;
 		} else if ((directionVector.x <= directionVector.y && -directionVector.x <= directionVector.y)) {
-			mMoveDirection = 1;
+			mMoveDirection = (int)gDirection.up;
 		} else if (directionVector.x > directionVector.y && -directionVector.x < directionVector.y) {
-			mMoveDirection = 3;
+			mMoveDirection = (int)gDirection.right;
 		} else if (directionVector.x < directionVector.y && -directionVector.x > directionVector.y) {
-			mMoveDirection = 2;
+			mMoveDirection = (int)gDirection.left;
 		} else {
-			mMoveDirection = 4;
+			mMoveDirection = (int)gDirection.down;
 		}
 		directionVector.x = 0.0f;
 		directionVector.y = 0.0f;
@@ -88,19 +88,19 @@ public class BoxObject : IngameObject
 	{
 		if (mRoomDirection.Count == 1) {
 			this.transform.rotation = Quaternion.identity;
-			switch (roomdirection) {
-			case 0:
+			switch ((gDirection)roomdirection) {
+			case gDirection.error:
 				break;
-			case 3:
+			case gDirection.right:
 				this.transform.Rotate(new Vector3(0,0,90));
 				break;
-			case 1:
+			case gDirection.up:
 				this.transform.Rotate(new Vector3(0,0,180));
 				break;
-			case 2:
+			case gDirection.left:
 				this.transform.Rotate(new Vector3(0,0,270));
 				break;
-			case 4:
+			case gDirection.down:
 				this.transform.Rotate(new Vector3(0,0,0));
 				break;
 			}
@@ -109,9 +109,9 @@ public class BoxObject : IngameObject
 			// A direction pair that adds up to 5 (1 with 4, or 2 with 3) is a straight passage, so
 			// only a 90 degree turn is needed.
 			if((int)mRoomDirection [0] + (int)mRoomDirection [1] == 5){
-				switch (mOpenedRoomDirection) {
-				case 2:
-				case 3:
+				switch ((gDirection)mOpenedRoomDirection) {
+				case gDirection.left:
+				case gDirection.right:
 					this.transform.Rotate (new Vector3 (0, 0, 90));
 					break;
 				default:
@@ -119,19 +119,19 @@ public class BoxObject : IngameObject
 				}
 			}
 			else{
-				switch (mOpenedRoomDirection) {
-				case 0:
+				switch ((gDirection)mOpenedRoomDirection) {
+				case gDirection.error:
 					break;
-				case 3:
+				case gDirection.right:
 					this.transform.Rotate (new Vector3 (0, 0, 270));
 					break;
-				case 1:
+				case gDirection.up:
 					this.transform.Rotate (new Vector3 (0, 0, 0));
 					break;
-				case 2:
+				case gDirection.left:
 					this.transform.Rotate (new Vector3 (0, 0, 90));
 					break;
-				case 4:
+				case gDirection.down:
 					this.transform.Rotate (new Vector3 (0, 0, 180));
 					break;
 				}

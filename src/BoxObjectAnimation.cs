@@ -31,22 +31,22 @@ public class BoxObjectAnimation : IngameObject {
 		// The rotation is reset before each Rotate call, so the angles below are absolute and never
 		// add up over repeated calls.
 		this.transform.rotation = Quaternion.identity;
-		switch(masterObject.roomdirection)
+		switch((gDirection)masterObject.roomdirection)
 		{
-		case 0:
+		case gDirection.error:
 			break;	
-		// Direction codes map to angles as 3 to 90, 1 to 180 and 2 to 270 degrees, with 0 and 4
-		// left unrotated.
-		case 3:
+		// Directions map to angles as right to 90, up to 180 and left to 270 degrees, with error and
+		// down left unrotated.
+		case gDirection.right:
 			this.transform.Rotate(new Vector3(0,0,90));
 			break;
-		case 1:
+		case gDirection.up:
 			this.transform.Rotate(new Vector3(0,0,180));
 			break;
-		case 2:
+		case gDirection.left:
 			this.transform.Rotate(new Vector3(0,0,270));
 			break;
-		case 4:
+		case gDirection.down:
 			this.transform.Rotate(new Vector3(0,0,0));
 			break;
 		}

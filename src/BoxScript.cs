@@ -205,31 +205,31 @@ public class BoxScript : BoxObject
 					if ((int)mRoomDirection [0] + (int)mRoomDirection [1] == 5) {
 						setSprite ("ODblock04");
 					} else {
-						int _direction = (int)mRoomDirection [0];
-						int _openedRoom = (int)mRoomDirection [1];
+						gDirection _direction = (gDirection)mRoomDirection [0];
+						gDirection _openedRoom = (gDirection)mRoomDirection [1];
 						switch (_direction) {
-						case 1:
-							if (_openedRoom == 2)
+						case gDirection.up:
+							if (_openedRoom == gDirection.left)
 								setSprite ("ODblock01");
-							if (_openedRoom == 3)
+							if (_openedRoom == gDirection.right)
 								setSprite ("ODblock02");
 							break;
-						case 4:
-							if (_openedRoom == 2)
+						case gDirection.down:
+							if (_openedRoom == gDirection.left)
 								setSprite ("ODblock02");
-							if (_openedRoom == 3)
+							if (_openedRoom == gDirection.right)
 								setSprite ("ODblock01");
 							break;
-						case 2:
-							if (_openedRoom == 4)
+						case gDirection.left:
+							if (_openedRoom == gDirection.down)
 								setSprite ("ODblock01");
-							if (_openedRoom == 1)
+							if (_openedRoom == gDirection.up)
 								setSprite ("ODblock02");
 							break;
-						case 3:
-							if (_openedRoom == 1)
+						case gDirection.right:
+							if (_openedRoom == gDirection.up)
 								setSprite ("ODblock01");
-							if (_openedRoom == 4)
+							if (_openedRoom == gDirection.down)
 								setSprite ("ODblock02");
 							break;
 						}
@@ -239,31 +239,31 @@ public class BoxScript : BoxObject
 					if ((int)mRoomDirection [0] + (int)mRoomDirection [1] == 5) {
 						setSprite ("Dblock04");
 					} else {
-						int _direction = (int)mRoomDirection [0];
-						int _openedRoom = (int)mRoomDirection [1];
+						gDirection _direction = (gDirection)mRoomDirection [0];
+						gDirection _openedRoom = (gDirection)mRoomDirection [1];
 						switch (_direction) {
-						case 1:
-							if (_openedRoom == 2)
+						case gDirection.up:
+							if (_openedRoom == gDirection.left)
 								setSprite ("Dblock01");
-							if (_openedRoom == 3)
+							if (_openedRoom == gDirection.right)
 								setSprite ("Dblock02");
 							break;
-						case 4:
-							if (_openedRoom == 2)
+						case gDirection.down:
+							if (_openedRoom == gDirection.left)
 								setSprite ("Dblock02");
-							if (_openedRoom == 3)
+							if (_openedRoom == gDirection.right)
 								setSprite ("Dblock01");
 							break;
-						case 2:
-							if (_openedRoom == 4)
+						case gDirection.left:
+							if (_openedRoom == gDirection.down)
 								setSprite ("Dblock01");
-							if (_openedRoom == 1)
+							if (_openedRoom == gDirection.up)
 								setSprite ("Dblock02");
 							break;
-						case 3:
-							if (_openedRoom == 1)
+						case gDirection.right:
+							if (_openedRoom == gDirection.up)
 								setSprite ("Dblock01");
-							if (_openedRoom == 4)
+							if (_openedRoom == gDirection.down)
 								setSprite ("Dblock02");
 							break;
 						}
@@ -286,31 +286,31 @@ public class BoxScript : BoxObject
 				if ((int)mRoomDirection [0] + (int)mRoomDirection [1] == 5) {
 					setSprite("Hblock04");
 				} else {
-					int _direction = (int)mRoomDirection [0];
-					int _openedRoom = (int)mRoomDirection [1];
+					gDirection _direction = (gDirection)mRoomDirection [0];
+					gDirection _openedRoom = (gDirection)mRoomDirection [1];
 					switch (_direction) {
-					case 1:
-						if (_openedRoom == 2)
+					case gDirection.up:
+						if (_openedRoom == gDirection.left)
 							setSprite("Hblock01");
-						if (_openedRoom == 3)
+						if (_openedRoom == gDirection.right)
 							setSprite("Hblock02");
 						break;
-					case 4:
-						if (_openedRoom == 2)
+					case gDirection.down:
+						if (_openedRoom == gDirection.left)
 							setSprite("Hblock02");
-						if (_openedRoom == 3)
+						if (_openedRoom == gDirection.right)
 							setSprite("Hblock01");
 						break;
-					case 2:
-						if (_openedRoom == 4)
+					case gDirection.left:
+						if (_openedRoom == gDirection.down)
 							setSprite("Hblock01");
-						if (_openedRoom == 1)
+						if (_openedRoom == gDirection.up)
 							setSprite("Hblock02");
 						break;
-					case 3:
-						if (_openedRoom == 1)
+					case gDirection.right:
+						if (_openedRoom == gDirection.up)
 							setSprite("Hblock01");
-						if (_openedRoom == 4)
+						if (_openedRoom == gDirection.down)
 							setSprite("Hblock02");
 						break;
 					}

@@ -61,7 +61,7 @@ public class DataManager {
 
 		foreach(XmlNode temp in nodeList){
 			int index = Convert.ToInt32 (temp.Attributes.GetNamedItem ("index").Value);
-			mMapAttribute [index] = 1;
+			mMapAttribute [index] = (int)gBlcokAttr.NORMAL;
 
 			if (temp.SelectSingleNode ("character") != null) {
 				mMapCharObject[index] =  Convert.ToInt32 (temp.SelectSingleNode ("character").FirstChild.Value);
@@ -85,7 +85,7 @@ public class DataManager {
 			{
 				cloudList.Add (index);
 				// Cloud cells are listed but marked not walkable.
-				mMapAttribute [index] = 0;
+				mMapAttribute [index] = (int)gBlcokAttr.NOPE;
 			}
 
 			if (temp.SelectSingleNode ("oneway") != null) {

@@ -47,40 +47,40 @@ public class Door : MonoBehaviour
         // direction, so those rooms need at least two directions.
         if (target.GetComponentInChildren<Exit>() != null)
         {
-            switch (opendedDoor)
+            switch ((gDirection)opendedDoor)
             {
-                case 0:
+                case gDirection.error:
                     break;
-                case 3:
+                case gDirection.right:
                     this.transform.Rotate(new Vector3(0, 0, 90));
                     break;
-                case 1:
+                case gDirection.up:
                     this.transform.Rotate(new Vector3(0, 0, 180));
                     break;
-                case 2:
+                case gDirection.left:
                     this.transform.Rotate(new Vector3(0, 0, 270));
                     break;
-                case 4:
+                case gDirection.down:
                     this.transform.Rotate(new Vector3(0, 0, 0));
                     break;
             }
         }
         else
         {
-            switch ((int)door[1])
+            switch ((gDirection)door[1])
             {
-                case 0:
+                case gDirection.error:
                     break;
-                case 3:
+                case gDirection.right:
                     this.transform.Rotate(new Vector3(0, 0, 90));
                     break;
-                case 1:
+                case gDirection.up:
                     this.transform.Rotate(new Vector3(0, 0, 180));
                     break;
-                case 2:
+                case gDirection.left:
                     this.transform.Rotate(new Vector3(0, 0, 270));
                     break;
-                case 4:
+                case gDirection.down:
                     this.transform.Rotate(new Vector3(0, 0, 0));
                     break;
             }
@@ -103,19 +103,19 @@ public class Door : MonoBehaviour
 			this.transform.rotation = Quaternion.identity;
 			// The rotation uses the value from before the switch, and the new value is stored only
 			// afterwards.
-			switch (opendedDoor) {
-			case 0:
+			switch ((gDirection)opendedDoor) {
+			case gDirection.error:
 				break;
-			case 3:
+			case gDirection.right:
 				this.transform.Rotate (new Vector3 (0, 0, 90));
 				break;
-			case 1:
+			case gDirection.up:
 				this.transform.Rotate (new Vector3 (0, 0, 180));
 				break;
-			case 2:
+			case gDirection.left:
 				this.transform.Rotate (new Vector3 (0, 0, 270));
 				break;
-			case 4:
+			case gDirection.down:
 				this.transform.Rotate (new Vector3 (0, 0, 0));
 				break;
 			}

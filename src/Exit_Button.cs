@@ -68,7 +68,6 @@ public class Exit_Button : MonoBehaviour {
 		Exit_ctrl_ingame.ExitState = false;
 		YesButton.collider.enabled = false;
 		NoButton.collider.enabled = false;
-		// Loads scene index 1 by build order.
-		Application.LoadLevel(1);
+		Application.LoadLevel("1_MainMenu");
 	}
 }

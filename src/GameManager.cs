@@ -553,23 +553,23 @@ public class GameManager : MonoBehaviour {
                             //fromLInk TargetInToTarget
                             linked to_fromLink = KeyFox_From.GetComponentInChildren<linked>();
                             linked to_LinkFromLink = KeyFox_LinkFrom.GetComponentInChildren<linked>();
-                            switch (direction)
+                            switch ((gDirection)direction)
                             {
-                                case 4: //↓
+                                case gDirection.down:
                                     to_fromLink.setTarget(to_fromLink.getTarget() + dManager.getColumn());
                                     to_LinkFromLink.setTarget(to_LinkFromLink.getTarget() + dManager.getColumn());
                                     break;
-                                case 1: //↑
+                                case gDirection.up:
                                     Debug.Log(to_fromLink.getTarget());
                                     Debug.Log("Target......");
                                     to_fromLink.setTarget(to_fromLink.getTarget() - dManager.getColumn());
                                     to_LinkFromLink.setTarget(to_LinkFromLink.getTarget() - dManager.getColumn());
                                     break;
-                                case 3: //-->
+                                case gDirection.right:
                                     to_fromLink.setTarget(to_fromLink.getTarget() + 1);
                                     to_LinkFromLink.setTarget(to_LinkFromLink.getTarget() + 1);
                                     break;
-                                case 2: //<--
+                                case gDirection.left:
                                     to_fromLink.setTarget(to_fromLink.getTarget() - 1);
                                     to_LinkFromLink.setTarget(to_LinkFromLink.getTarget() - 1);
                                     break;
@@ -656,21 +656,21 @@ public class GameManager : MonoBehaviour {
 
 			linked to_Mfrom_linked 		 = mFrom.GetComponentInChildren<linked>();
 			linked to_Mfrom_link_linked  = mFrom_link.GetComponentInChildren<linked>();
-			switch(direction)
+			switch((gDirection)direction)
 			{
-				case 4: //↓
+				case gDirection.down:
 					to_Mfrom_linked.setTarget(to_Mfrom_linked.getTarget() + dManager.getColumn());
 					to_Mfrom_link_linked.setTarget(to_Mfrom_link_linked.getTarget() + dManager.getColumn());
 				break;
-				case 1: //↑
+				case gDirection.up:
 					to_Mfrom_linked.setTarget(to_Mfrom_linked.getTarget() - dManager.getColumn());
 					to_Mfrom_link_linked.setTarget(to_Mfrom_link_linked.getTarget() - dManager.getColumn());
 					break;
-				case 3: //-->
+				case gDirection.right:
 					to_Mfrom_linked.setTarget(to_Mfrom_linked.getTarget() + 1);
 					to_Mfrom_link_linked.setTarget(to_Mfrom_link_linked.getTarget() + 1);
 					break;
-				case 2: //<--
+				case gDirection.left:
 					to_Mfrom_linked.setTarget(to_Mfrom_linked.getTarget() - 1);
 					to_Mfrom_link_linked.setTarget(to_Mfrom_link_linked.getTarget() - 1);
 					break;
@@ -1019,7 +1019,7 @@ public class GameManager : MonoBehaviour {
             Destroy(_portalCover_charMoveTo.GetComponentInChildren<FireOgre>().gameObject);
         }
     }
-    private bool checkOneWayBoxMovable(BoxObjectCover __gameObject,int direction) { //direction : 1(up), 2(left), 3(right), 4(down)
+    private bool checkOneWayBoxMovable(BoxObjectCover __gameObject,int direction) {
 
         if (__gameObject.GetComponentInChildren<OneWay>() != null)
         {
@@ -1027,10 +1027,10 @@ public class GameManager : MonoBehaviour {
             switch (oneWayBox.getOneWayDirection())
             {
                 case 1: // up-down
-                    if (direction == 1 || direction == 4) return true;
+                    if (direction == (int)gDirection.up || direction == (int)gDirection.down) return true;
                     else return false;
                 case 2: // left-right
-                    if (direction == 2 || direction == 3) return true;
+                    if (direction == (int)gDirection.left || direction == (int)gDirection.right) return true;
                     else return false;
                 default:
                     Debug.Log("onewayDirection error!!!!!");
@@ -1080,20 +1080,20 @@ public class GameManager : MonoBehaviour {
         BoxObjectCover result = null;
         try
         {
-            switch(direction)	// direction (1, 2, 3, 4) -> (up, left, right, down)
+            switch((gDirection)direction)
             {
-                case 2: // left
+                case gDirection.left:
                     if (index % column == 0) break;
                     result = boxes[index - 1];
                     break;
-                case 3: // right
+                case gDirection.right:
                     if ((index + 1) % column == 0) break;
                     result = boxes[index + 1];
                     break;
-                case 1: // up
+                case gDirection.up:
                     result = boxes[index - column];
                     break;
-                case 4: // down
+                case gDirection.down:
                     result = boxes[index + column];
                     break;
             }

@@ -115,18 +115,18 @@ public class TestPlayerGenerator : MonoBehaviour {
 			GameObject characterPrefab = null;
 			BoxObjectCover script = gm.boxes[i];
 
-			switch(characters[i]) {
-			case 1 : characterPrefab = mPlayer;
+			switch((gCharObject)characters[i]) {
+			case gCharObject.PLAYER : characterPrefab = mPlayer;
 				break;
-			case 2 : characterPrefab = mMonster_1;
+			case gCharObject.MONSTER_1 : characterPrefab = mMonster_1;
 				break;
-			case 5 : characterPrefab = mMonsterB;
+			case gCharObject.MONSTERB : characterPrefab = mMonsterB;
 				break;
-			case 4 : characterPrefab = mOgre_Fire;
+			case gCharObject.OGRE_F : characterPrefab = mOgre_Fire;
 				break;
-			case 3 : characterPrefab = KEY;
+			case gCharObject.KEY : characterPrefab = KEY;
 				break;
-			case 6 : characterPrefab = KeyFox;
+			case gCharObject.KEYFOX : characterPrefab = KeyFox;
 				break;
 			default : continue;
 			}

@@ -65,8 +65,8 @@ public class TileGenerator : MonoBehaviour {
 
 			int value = gm.dataManager.mapattrbutedata[i];
 			// Only attribute 1 places a normal box; any other value leaves the cell empty.
-			switch(value) {
-			case 1 :
+			switch((gBlcokAttr)value) {
+			case gBlcokAttr.NORMAL :
 				setbox = nomalBoxSet;
 				break;
 			}
