@@ -1,5 +1,5 @@
 // The start: it does the engine's part. These are the game's three scenes, built in code with the
-// names, tags, components and references the scripts in src/ look up (design.md section 5).
+// names, tags, components and references the scripts in src/ look up.
 // Sprites are names only; audio clips are blank placeholders.
 using System;
 using UnityEngine;

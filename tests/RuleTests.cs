@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on, played on small boards of the save folder.
+// The rules that play rests on, played on small boards of the save folder.
 public class RoomMoveTests
 {
 	const string Player = Game.Player, Goal = Game.Goal;

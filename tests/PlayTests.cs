@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game, played through the start's scenes with a player's commands.
-public class JobTests
+// The game as a player plays it, through the start's scenes and a player's commands.
+public class PlayTests
 {
 	const string Menu = "tap StartButton";
 
@@ -209,8 +209,8 @@ public class JobTests
 	}
 }
 
-// The jobs played on a stage of the board.
-public class StageJobTests
+// Play on a stage of the board.
+public class StagePlayTests
 {
 	const string Player = Game.Player, Goal = Game.Goal;
 
