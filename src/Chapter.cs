@@ -6,7 +6,7 @@ public class Chapter : MonoBehaviour {
 	UIButton bt;
 	Chapter _this;
 	public MenuManager menumanager;
-	bool unlock = false;
+	bool locked = false;
 	UISprite sprite;
 	int chapter;
 	string spriteName = "chapter";
@@ -17,14 +17,14 @@ public class Chapter : MonoBehaviour {
 		 int ClearStage = MainManager.Instance.ClearStage;
 		 // Nine stages per chapter; 20 cleared stages gives 2, which opens chapters up to 3.
 		 chapter = ClearStage/9;
-		 unlock = false;
+		 locked = false;
 		 
 		 menumanager = GameObject.Find("MainMenu_Manager").GetComponent<MenuManager>();
 		_this = this;
 		sprite = this.GetComponentInChildren<UISprite>();
 		 bt.onClick.Add (new EventDelegate(()=> {
 			// Locked chapters ignore clicks; Update sets the lock flag.
-			if(!unlock)
+			if(!locked)
 				menumanager.Select_Chpater(_this); 
 		}));
 		
@@ -36,7 +36,7 @@ public class Chapter : MonoBehaviour {
 		// every frame, but it only ever locks.
 		if( (chapter + 1) < Index ) {
 			sprite.spriteName = "w"+spriteName +Index;
-			unlock =true;
+			locked =true;
 		}
 	}
 }

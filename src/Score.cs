@@ -26,11 +26,11 @@ public class Score : MonoBehaviour {
 		chapter = MainManager.Instance.chapter;
 
 		if((count = (count + 1) % 10) == 0){
-			int checkCount = (chapter - 1)*9 + index;
+			int stageNumber = (chapter - 1)*9 + index;
 
 			// With ClearStage 11, chapter 2 index 3 is stage 12 and is shown, while index 4 is
 			// stage 13 and is hidden.
-			if(clearStage < (checkCount - 1)){
+			if(clearStage < (stageNumber - 1)){
 				uisprite.enabled = false;
 			}else{
 				switch(MainManager.Instance.score[chapter - 1, index - 1]){
